@@ -52,6 +52,18 @@ namespace TLB2CHM
 
 	public class Info : BaseInfo
 	{
+		/// <summary>
+		/// The kind codes that gettype, FindType and the See Also switches use.
+		/// </summary>
+		public enum types
+		{
+			interf		= 3,
+			structure	= 4,
+			alias		= 5,
+			enums		= 7,
+			union		= 16
+		}
+
 		public Info()
 		{
 			remarks = shortdesc = "";

@@ -265,7 +265,7 @@ namespace TLB2CHM
 			// enum, structure and union adds one, plus one for each of its methods, constants or
 			// members.
 			int iBrojElemenataTLB=0;//brojac svih elemenata u ccTypeLib
-			TLB2CHM.TypeLibraryInfo tlb_info=mGP.TLB;
+			TLB2CHM.TLBInfo tlb_info=mGP.TLB;
 			
 			int BrojPronadjenih=0;//Broj pronadjenih
 			

@@ -102,8 +102,9 @@ namespace TLB2CHM {
 			GP.ParamLista.FullRowSelect = true;
 			GP.ParamLista.HeaderStyle = ColumnHeaderStyle.Clickable;
 			GP.ParamLista.MultiSelect=false;
-			// Each call adds another ColumnClick handler to the same list view. Selecting several
-			// methods in turn attaches the handler that many times.
+			// The handler is removed before it is added, so however many methods are shown in turn
+			// it stays attached once and a click sorts once.
+			GP.ParamLista.ColumnClick -= new System.Windows.Forms.ColumnClickEventHandler(GP.parclmcllkk);
 			GP.ParamLista.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(GP.parclmcllkk);
 			// One sort type per column added above; the array length must match the two columns.
 			GP.m_sortMgr = new ListViewSortManager(GP.ParamLista,new Type[] {

@@ -305,8 +305,8 @@ namespace TLB2CHM
 
     }
     /// <summary>
-    /// Fills rinf from HKCR\TypeLib, one slot per GUID subkey; Count ends equal to the subkey
-    /// count.
+    /// Fills rinf from HKCR\TypeLib, one slot per GUID subkey that has a win32 entry; Count ends
+    /// equal to the number of those.
     /// </summary>
     private void initreginfo()
     {
@@ -347,8 +347,9 @@ namespace TLB2CHM
             }
           }
         }
-        // Counted even when no win32 entry was found, so rinf[i] can stay null for that GUID.
-        Count++;
+        // Counted only when a win32 entry was found, so rinf[0] to rinf[Count-1] are all set.
+        if (rinf[Count]!=null)
+          Count++;
       }
     }
     private void RegistryForm_Load(object sender, System.EventArgs e)
