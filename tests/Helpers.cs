@@ -26,7 +26,12 @@ public static class Helpers
 
 	public static T Get<T>(object o, string field)
 	{
-		return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+		for (Type t = o.GetType(); ; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f != null)
+				return (T)f.GetValue(o);
+		}
 	}
 
 	public static void Call(object o, string method, params object[] args)
@@ -51,7 +56,8 @@ public static class Helpers
 					seen.Add(f.Text + "|" + Texts(f));
 					if (answer != null)
 						answer(f);
-					f.DialogResult = result;
+					if (f.Visible)
+						f.DialogResult = result;
 				}
 		};
 		timer.Start();

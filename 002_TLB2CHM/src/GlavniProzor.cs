@@ -342,10 +342,9 @@ namespace TLB2CHM
 			this.webURL = AddSetting("Web site :", 9);
 			this.dsttext = AddSetting("Destination :", 10);
 			this.dsttext.Size = new System.Drawing.Size(296, 20);
-			this.dstbutton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.dstbutton.Location = new System.Drawing.Point(432, 270);
+			this.dstbutton.Location = new System.Drawing.Point(428, 269);
 			this.dstbutton.Name = "dstbutton";
-			this.dstbutton.Size = new System.Drawing.Size(28, 20);
+			this.dstbutton.Size = new System.Drawing.Size(32, 22);
 			this.dstbutton.Text = "...";
 			this.dstbutton.Click += new System.EventHandler(this.dstbutton_Click);
 			this.tabHtmlHelp.Controls.Add(this.dstbutton);
@@ -805,8 +804,33 @@ namespace TLB2CHM
 			ff.Show();
 		}
 
+		/// <summary>
+		/// Puts the HTML Help settings into TLB and writes the help project into the destination.
+		/// </summary>
 		private void menuConvert_Click(object sender, System.EventArgs e)
 		{
+			if (TLB.Name == null)
+			{
+				MessageBox.Show("You must load a type library first !","Note",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				return;
+			}
+			if (dsttext.Text == "")
+			{
+				MessageBox.Show("You must select the destination folder first !","Note",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				return;
+			}
+			TLB.component_name		= componentName.Text;
+			TLB.custom_text			= customText.Text;
+			TLB.declared_in			= declaredIn.Text;
+			TLB.use_lib				= useLib.Text;
+			TLB.Component_version	= ComponentVersion.Text;
+			TLB.Release_Date		= ReleaseDate.Text;
+			TLB.AuthorName			= authorName.Text;
+			TLB.Contact_author		= contactAuthor.Text;
+			TLB.email				= eMail.Text;
+			TLB.Web_URL				= webURL.Text;
+			TLB.seealso				= SeeAlsoCheck.Checked;
+			new Output(this, false).Convert();
 		}
 
 		private void menuRegister_Click(object sender, System.EventArgs e)

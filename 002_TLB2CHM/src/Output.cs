@@ -1267,8 +1267,8 @@ namespace TLB2CHM
 			DirectoryInfo DestinationDirectory = new DirectoryInfo(mGP.dsttext.Text);
 			DirectoryInfo HtmlPath = DestinationDirectory.CreateSubdirectory("html");
 			// The overall progress denominator counts one step per structure, enum, interface,
-			// union, alias and method, plus 20 for the fixed files. For example, 2 interfaces with
-			// 5 methods each, 3 structures and 1 enum give 6 + 10 + 20 = 36 steps. Interfaces that
+			// union, alias and method, plus 21 for the fixed files. For example, 2 interfaces with
+			// 5 methods each, 3 structures and 1 enum give 6 + 10 + 21 = 37 steps. Interfaces that
 			// are not base interfaces are counted but get no page, so the bar may stop short of
 			// 100 until it is forced to 100 after the TOC is closed.
 			int num_topics = mGP.TLB.no_structures + mGP.TLB.no_enums + 
@@ -1279,8 +1279,9 @@ namespace TLB2CHM
 				num_topics += mGP.TLB.ar_interfaces[i].no_methods;
 			}
 			// This covers the scripts, project, style sheet, index, TOC, welcome and reference
-			// steps, including the 14 added at once before the project file.
-			num_topics += 20;
+			// steps, 7 of them, and the 14 added at once before the project file, so that the last
+			// topic brings the bar to 100 and not past it.
+			num_topics += 21;
 			int num_topics_2 = 0;
 
 			KompajlerIzlaz.AppendText("Type Library to HTML Help conversion tool v1.0" + "\r\n");
@@ -1297,7 +1298,7 @@ namespace TLB2CHM
 			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
 			Update();
 
-			// This advances the overall bar by 14 in one jump, taking a share of the 20 fixed
+			// This advances the overall bar by 14 in one jump, taking a share of the 21 fixed
 			// steps reserved above.
 			num_topics_2+=14;
 			KompajlerIzlaz.AppendText("Writing: Help Project File" + "\r\n");
@@ -1874,7 +1875,7 @@ namespace TLB2CHM
 				aliasesindex.WriteLine("");
 				aliasesindex.WriteLine("<UL>");
 				for(int i=0; i<mGP.TLB.no_aliases; i++)
-					aliasesindex.WriteLine("	<LI><A HREF=\"" + mGP.TLB.ar_aliases[i].Name + "/index.htm\"><B>" + mGP.TLB.ar_aliases[i].Name + "</B></A></LI>");
+					aliasesindex.WriteLine("	<LI><A HREF=\"" + mGP.TLB.ar_aliases[i].Name + ".htm\"><B>" + mGP.TLB.ar_aliases[i].Name + "</B></A></LI>");
 				aliasesindex.WriteLine("</UL>");
 				aliasesindex.WriteLine("");
 				mGP.TLB.writeFooter(aliasesindex,1);
@@ -1971,11 +1972,11 @@ namespace TLB2CHM
 				}
 				DirectoryInfo HHW = new DirectoryInfo(hhwpath);
 				// If neither location exists, the compile step is skipped and only the message
-				// here is logged.
+				// here is shown, in place of the log, as the other compiler errors are.
 				if(!HHW.Exists)
 				{
 					succes = false;
-					KompajlerIzlaz.AppendText("HTML Help Workshop Installation not found ! " + "\r\n");
+					errormsg = "HTML Help Workshop Installation not found ! " + "\r\n";
 				}
 
 				String HHWexe = hhwpath + "\\hhc.exe";
@@ -2000,9 +2001,10 @@ namespace TLB2CHM
 
 				if(succes)
 				{
-					// The executable path and the .hhp path are each wrapped in quotes, because
-					// both may contain spaces, such as those in Program Files.
-					String arrgh = "\"" + HHWexe + "\"";
+					// The .hhp path is wrapped in quotes, because it may contain spaces. The
+					// executable path is passed plain: the process start quotes it itself where
+					// needed, and a quoted file name cannot be started on Mono.
+					String arrgh = HHWexe;
 					System.Diagnostics.ProcessStartInfo procsi = new System.Diagnostics.ProcessStartInfo(
 						 arrgh,
 						 "\"" + DestinationDirectory.FullName + "\\" + mGP.TLB.Name + ".hhp\"");
@@ -2024,12 +2026,15 @@ namespace TLB2CHM
 						KompajlerIzlaz.AppendText("\r\n");
 						KompajlerIzlaz.AppendText("\r\n");
 						// The counter is reused to move the current bar once per nonblank compiler
-						// line, with the topic estimate as the denominator.
+						// line, with the topic estimate as the denominator; a compiler that prints
+						// more lines than that keeps the bar at 100.
 						num_topics_2 = 0;
 						
-						while(!hhw.HasExited)
+						// The loop ends when the compiler closes its output, so the lines it wrote
+						// just before it ended are shown too.
+						String s = "";
+						while(s!=null)
 						{
-							String s;
 							// ReadLine blocks until the compiler writes a line or closes its
 							// output, so this loop also keeps the form waiting on the compiler.
 							s = hhw.StandardOutput.ReadLine();
@@ -2038,7 +2043,7 @@ namespace TLB2CHM
 								if(Visible)
 								{
 									num_topics_2++;
-									CurrentProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+									CurrentProgres.Value = Math.Min(100, (int)(100.0f * ((float)num_topics_2 / (float)num_topics)));
 									Update();
 								}
 								KompajlerIzlaz.AppendText(s + "\r\n");

@@ -577,13 +577,13 @@ namespace TLB2CHM
 
 			for (int i=0; i<no_unions; i++)
 			{
-				// Unions answer to code 2 and their members to code 6, the same codes as structure
-				// members and enum constants.
-				if ((type == 2) || (type == 0))
+				// Unions answer to code 16, the code UnionInfo.gettype returns, and their members to
+				// code 2, the code of MemberInfo.
+				if ((type == 16) || (type == 0))
 					if (ar_unions[i].Name.CompareTo(typename) == 0 || (ar_unions[i].Name + "*").CompareTo(typename) == 0)
 						return ar_unions[i];
 
-				if ((type == 6) || (type == 0))
+				if ((type == 2) || (type == 0))
 					for (int j=0; j<ar_unions[i].no_members; j++)
 					{
 						if (ar_unions[i].ar_members[j].Name.CompareTo(typename) == 0 || (ar_unions[i].ar_members[j].Name + "*").CompareTo(typename) == 0)
