@@ -49,13 +49,13 @@ namespace TLB2CHM
 		}
 
 		/// <summary>
-		/// Rebuilds the expected code from the first name, last name and e-mail, then compares it
-		/// with the two typed parts. Both parts must match exactly.
+		/// The registration rule: the code that fits a first name, last name and e-mail, in its
+		/// two parts. Registering and GlavniProzor.FileFilter both check a code with it.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		public static void Rule(string first, string last, string mail, out string code1S, out string code2S)
 		{
-			string code1S = "";
-			string code2S = "";
+			code1S = "";
+			code2S = "";
 			uint i,j;
 
 			// tmp is not reset between digits, so each digit depends on all earlier rounds. The
@@ -64,13 +64,13 @@ namespace TLB2CHM
 			tmp=0;
 			for(j=0; j<4; j++)
 			{
-				for(i=0; i<First.Text.Length; i++)
+				for(i=0; i<first.Length; i++)
 				{
-					tmp+=First.Text[(int)i]+i*3+(2*j<<3);
+					tmp+=first[(int)i]+i*3+(2*j<<3);
 				}
-				for(i=0; i<email.Text.Length; i++)
+				for(i=0; i<mail.Length; i++)
 				{
-					tmp+=email.Text[(int)i]+j+(i<<3);
+					tmp+=mail[(int)i]+j+(i<<3);
 				}
 				// tmp%10+48 gives one ASCII digit, for example tmp 1234 gives '4'. Four rounds
 				// give a four-digit first part.
@@ -80,20 +80,30 @@ namespace TLB2CHM
 			// The second part runs eight rounds and also uses the last name, giving eight digits.
 			for(j=0; j<8; j++)
 			{
-				for(i=0; i<First.Text.Length; i++)
+				for(i=0; i<first.Length; i++)
 				{
-					tmp+=First.Text[(int)i]+i;
+					tmp+=first[(int)i]+i;
 				}
-				for(i=0; i<Last.Text.Length; i++)
+				for(i=0; i<last.Length; i++)
 				{
-					tmp+=Last.Text[(int)i]+j*2;
+					tmp+=last[(int)i]+j*2;
 				}
-				for(i=0; i<email.Text.Length; i++)
+				for(i=0; i<mail.Length; i++)
 				{
-					tmp+=email.Text[(int)i]+i*j;
+					tmp+=mail[(int)i]+i*j;
 				}
 				code2S+=(char)(tmp%10+48);
 			}
+		}
+
+		/// <summary>
+		/// Rebuilds the expected code from the first name, last name and e-mail, then compares it
+		/// with the two typed parts. Both parts must match exactly.
+		/// </summary>
+		private void button1_Click(object sender, System.EventArgs e)
+		{
+			string code1S, code2S;
+			Rule(First.Text, Last.Text, email.Text, out code1S, out code2S);
 			if (code1.Text == code1S && code2.Text == code2S)
 			{
 				registerbutton.Enabled = false;

@@ -438,11 +438,21 @@ namespace TLB2CHM
 		}
 
 		/// <summary>
-		/// The registration check: true only when the stored code fits the stored names.
+		/// The registration check: true only when the code that EnterFileFilter stored fits the
+		/// names stored beside it; a missing key or value answers false.
 		/// </summary>
 		public static bool FileFilter()
 		{
-			return false;
+			RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Drareto Graphics Group");
+			if (key == null)
+				return false;
+			object first = key.GetValue("First name"), last = key.GetValue("Last name");
+			object mail = key.GetValue("e-mail"), code = key.GetValue("code");
+			if (first == null || last == null || mail == null || code == null)
+				return false;
+			string code1S, code2S;
+			EnterFileFilter.Rule(first.ToString(), last.ToString(), mail.ToString(), out code1S, out code2S);
+			return code.ToString() == code1S + code2S;
 		}
 
 		/// <summary>
@@ -787,8 +797,23 @@ namespace TLB2CHM
 			rf.Show();
 		}
 
+		/// <summary>
+		/// Saves the library's IDL text; the unregistered version shows the unv dialog instead.
+		/// </summary>
 		private void menuExportIDL_Click(object sender, System.EventArgs e)
 		{
+			if (!FileFilter())
+			{
+				new unv().ShowDialog();
+				return;
+			}
+			if (saveIDLDialog.ShowDialog() == DialogResult.OK)
+			{
+				StreamWriter sw = File.CreateText(saveIDLDialog.FileName);
+				foreach (string line in TLB.toIDL())
+					sw.WriteLine(line);
+				sw.Close();
+			}
 		}
 
 		private void menuExit_Click(object sender, System.EventArgs e)
@@ -835,6 +860,7 @@ namespace TLB2CHM
 
 		private void menuRegister_Click(object sender, System.EventArgs e)
 		{
+			new EnterFileFilter().ShowDialog();
 		}
 
 		private void menuAbout_Click(object sender, System.EventArgs e)
