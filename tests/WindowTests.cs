@@ -123,6 +123,20 @@ public class WindowTests
 	}
 
 	[Fact]
+	public void SelectingAMethodLeavesTheChosenPageShowing()
+	{
+		GlavniProzor gp = Helpers.Loaded();
+		gp.TabKontrola.SelectedIndex = 4;
+		gp.FFSel(Move(gp).node);
+		Assert.True(gp.TabKontrola.TabPages[4].Visible);
+		Assert.False(gp.TabKontrola.TabPages[3].Visible);
+		gp.TabKontrola.SelectedIndex = 3;
+		Assert.True(gp.TabKontrola.TabPages[3].Visible);
+		Assert.Equal(new[] { "to", "c", "h", "v", "ok" }, Column(gp.ParamLista, 0));
+		gp.Close();
+	}
+
+	[Fact]
 	public void FindListsTheItemsAndAClickSelectsOne()
 	{
 		GlavniProzor gp = Helpers.Loaded();

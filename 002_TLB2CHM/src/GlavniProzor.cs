@@ -713,6 +713,10 @@ namespace TLB2CHM
 		{
 			Info i = (Info)e.Node.Tag;
 			i.setupdialog(this);
+			// Mono keeps drawing a page that setupdialog Show()s over the selected one; Windows shows
+			// only the selected page.
+			if (TabKontrola.SelectedIndex != 3)
+				TabKontrola.TabPages[3].Hide();
 			ShortDesc.Text = i is ParamInfo ? ((ParamInfo)i).Desc : i.shortdesc;
 			Remarks.Text = i.remarks;
 			Remarks.Enabled = !(i is ParamInfo);

@@ -1969,6 +1969,8 @@ namespace TLB2CHM
 				{
 					errormsg = "";
 					hhwpath = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\HTML Help Workshop";
+					// The default folder is then tried as the folder from the file is.
+					succes = true;
 				}
 				DirectoryInfo HHW = new DirectoryInfo(hhwpath);
 				// If neither location exists, the compile step is skipped and only the message
@@ -1979,7 +1981,9 @@ namespace TLB2CHM
 					errormsg = "HTML Help Workshop Installation not found ! " + "\r\n";
 				}
 
-				String HHWexe = hhwpath + "\\hhc.exe";
+				// The folder's full name: Mono starts no program whose path begins with a backslash,
+				// as the default folder's does where there is no Program Files folder.
+				String HHWexe = HHW.FullName + "\\hhc.exe";
 				
 				if(succes)
 				{
