@@ -50,6 +50,10 @@ public class ConvertTests : IDisposable
 
 		Assert.Contains("<A HREF=\"Move.htm\"><B>Move</B></A>", Page("html/interfaces/IShape/index.htm"));
 		Assert.Contains("<B>HRESULT   Draw(", Page("html/interfaces/IDualShape/Draw.htm"));
+		// The get and the put of the property Width each keep a page.
+		Assert.Contains("<A HREF=\"put_Width.htm\"><B>Width</B></A>", Page("html/interfaces/IShape/index.htm"));
+		Assert.Contains("[out,retval]", Page("html/interfaces/IShape/Width.htm"));
+		Assert.Contains("[in]", Page("html/interfaces/IShape/put_Width.htm"));
 		Assert.Contains("    short[4] tag", Page("html/structures/Point/index.htm"));
 		Assert.Contains("<P>A point on the page.</P>", Page("html/structures/Point/index.htm"));
 		Assert.Contains("Blue  = -5", Page("html/enums/Color/index.htm"));
@@ -58,6 +62,7 @@ public class ConvertTests : IDisposable
 		Assert.Contains("<A HREF=\"IDualShape/index.htm\">", Page("html/interfaces/index.htm"));
 		Assert.Contains("Shapes Component Overview", Page("html/reference.htm"));
 		Assert.Contains("html\\interfaces\\IShape\\Move.htm", Page("TOC.hhc"));
+		Assert.Contains("html\\interfaces\\IShape\\put_Width.htm", Page("TOC.hhc"));
 		Assert.Contains("Compiled file=TestLib.chm", Page("TestLib.hhp"));
 		Assert.Contains("<UL>", Page("Index.hhk"));
 		Assert.Contains("a:link\n\t{\n\tcolor: #123456;", Page("html/tlbstyle.css").Replace("\r", ""));

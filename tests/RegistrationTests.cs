@@ -76,7 +76,11 @@ public class RegistrationTests
 	public void ToIdlWritesTheTestLibrary()
 	{
 		GlavniProzor gp = Helpers.Loaded();
+		EnumInfo empty = new EnumInfo();
+		empty.Name = "Empty";
+		gp.TLB.AddEnum(empty);
 		string idl = string.Join("\n", gp.TLB.toIDL().Cast<string>());
+		Assert.Contains("    typedef enum\n    {\n\n    } Empty;", idl);
 		Assert.Contains("library TestLib\n{\n\n   // Forward declare all types\n   interface IShape;\n", idl);
 		Assert.Contains("    typedef enum\n    {\n        Red  = 0,\n        Green  = 1,\n        Blue  = -5\n\n    } Color;", idl);
 		Assert.Contains("    typedef struct tag_Point\n    {\n        long    x;\n", idl);

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -59,6 +60,22 @@ public class WindowTests
 		Assert.Same(tlb.ar_structures[0].ar_members[0], tlb.ar_structures[0].node.Nodes[0].Tag);
 		Assert.Equal(new[] { "IDualShape", "DShapeEvents", "IShape" }, tlb.ar_classes[0].node.Nodes.Cast<TreeNode>().Select(n => n.Text));
 		gp.Close();
+	}
+
+	[Fact]
+	public void TheLoaderDrawsANameAsSoonAsItIsSet()
+	{
+		Loader ld = new Loader();
+		ld.Show();
+		ld.LoadName.Text = "IShape";
+		Rectangle r = ld.LoadName.RectangleToScreen(ld.LoadName.ClientRectangle);
+		Bitmap shot = new Bitmap(r.Width, r.Height);
+		using (Graphics g = Graphics.FromImage(shot))
+			g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+		ld.Close();
+		// The label's white ground and its dark text, drawn while no paint message is handled.
+		Assert.Equal(Color.White.ToArgb(), shot.GetPixel(r.Width - 5, r.Height / 2).ToArgb());
+		Assert.Contains(Enumerable.Range(0, r.Width / 2).Select(x => shot.GetPixel(x, r.Height / 2).GetBrightness()), v => v < 0.5);
 	}
 
 	[Fact]

@@ -80,7 +80,7 @@ namespace TLB2CHM
 
 		/// <summary>
 		/// Writes DirPath\index.htm, the interface page, which links each method to its own page
-		/// "&lt;method&gt;.htm" in the same folder.
+		/// "&lt;page name&gt;.htm" in the same folder.
 		/// </summary>
 		public void WriteFile(string DirPath, TLBInfo TLB, Output o)
 		{
@@ -136,7 +136,7 @@ namespace TLB2CHM
 				sw.WriteLine("<DL>");
 				for (int i=0; i<no_methods; i++)
 				{
-					sw.WriteLine("	<DT><A HREF=\""+ar_methods[i].Name+".htm\"><B>"+ar_methods[i].Name+"</B></A></DT>");
+					sw.WriteLine("	<DT><A HREF=\""+ar_methods[i].PageName()+".htm\"><B>"+ar_methods[i].Name+"</B></A></DT>");
 					sw.WriteLine("<DD>"+ar_methods[i].shortdesc+"</DD>");
 				}
 				sw.WriteLine("</DL>");

@@ -121,10 +121,18 @@ namespace TLB2CHM {
 			return 0;
 		}
 
+		/// <summary>
+		/// The page's file name without ".htm": the method name, with put_ or putref_ before it for
+		/// a property put, so that the put and the get of one property each keep a page.
+		/// </summary>
+		public string PageName(){
+			if (Invoke==ATLCHM_FUNCDESCNTRL.INVOKE_PROPERTYPUT) return "put_"+Name;
+			if (Invoke==ATLCHM_FUNCDESCNTRL.INVOKE_PROPERTYPUTREF) return "putref_"+Name;
+			return Name;
+		}
+
 		public void WriteFile(string DirPath,TLBInfo TLB,Output o){
-			// The file name is the method name, so two methods with the same name in one directory
-			// overwrite each other's page.
-			StreamWriter f = System.IO.File.CreateText(DirPath+"\\"+Name+".htm");
+			StreamWriter f = System.IO.File.CreateText(DirPath+"\\"+PageName()+".htm");
 			if (o!=null){
 				o.CurrentProgres.Value=0;
 				o.Update();
@@ -245,15 +253,14 @@ namespace TLB2CHM {
 					f.Write("<DD>");
 					string temp=" [";
 					// Flags 0 gives "[none]". Otherwise each set bit adds a name, e.g. Flags 3
-					// gives " [in,out] ". The last character removed is always the trailing comma,
-					// since at least one name is added whenever Flags is 0 or has one of these
-					// bits set.
+					// gives " [in,out] ". The trailing comma is then removed; with none of these
+					// bits set, such as an optional parameter's, the brackets stay empty.
 					if ((ar_params[i].Flags)==0)temp+="none,";
 					if (((ar_params[i].Flags)&1)!=0)temp+="in,";
 					if (((ar_params[i].Flags)&4)!=0)temp+="lcid,";
 					if (((ar_params[i].Flags)&2)!=0)temp+="out,";
 					if (((ar_params[i].Flags)&8)!=0)temp+="retval,";
-					temp=temp.Remove(temp.Length-1,1);
+					if (temp.EndsWith(","))temp=temp.Remove(temp.Length-1,1);
 					temp+="] ";
 					f.WriteLine(temp+(ar_params[i]).Desc+"</DD>");
 				}

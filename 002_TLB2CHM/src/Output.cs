@@ -1612,13 +1612,13 @@ namespace TLB2CHM
 							Update();
 							toc.WriteLine("				<LI> <OBJECT type=" + '"' + "text/sitemap" + '"' + ">");
 							toc.WriteLine("					<param name=" + '"' + "Name" + '"' + " value=" + '"' + mGP.TLB.ar_interfaces[i].Name + "::" + mGP.TLB.ar_interfaces[i].ar_methods[j].Name + '"' + ">");
-							toc.WriteLine("					<param name=" + '"' + "Local" + '"' + " value=" + '"' + "html\\interfaces\\" + mGP.TLB.ar_interfaces[i].Name + "\\" + mGP.TLB.ar_interfaces[i].ar_methods[j].Name + ".htm" + '"' + ">");
+							toc.WriteLine("					<param name=" + '"' + "Local" + '"' + " value=" + '"' + "html\\interfaces\\" + mGP.TLB.ar_interfaces[i].Name + "\\" + mGP.TLB.ar_interfaces[i].ar_methods[j].PageName() + ".htm" + '"' + ">");
 							toc.WriteLine("					</OBJECT>");
 							
 							// The same substitution applies per method, using the method page name
 							// so the TOC link still resolves.
 							if(num_topics_2 % 4==0 && !GlavniProzor.FileFilter())
-								WritePleaseRegister(interfaceitem.FullName + "\\" + mGP.TLB.ar_interfaces[i].ar_methods[j].Name +
+								WritePleaseRegister(interfaceitem.FullName + "\\" + mGP.TLB.ar_interfaces[i].ar_methods[j].PageName() +
 									".htm",2,mGP.TLB);
 							else
 								mGP.TLB.ar_interfaces[i].ar_methods[j].WriteFile(interfaceitem.FullName,mGP.TLB,this);
@@ -1992,8 +1992,8 @@ namespace TLB2CHM
 					{
 						// Opening hhc.exe checks that the executable exists before the process is
 						// started, so its absence is reported with the exception message in the
-						// log.
-						FileStream exefile = File.Open(HHWexe,FileMode.Open);
+						// log. It is opened for reading only, as a protected folder allows.
+						FileStream exefile = File.Open(HHWexe,FileMode.Open,FileAccess.Read);
 						exefile.Close();
 					}
 					catch(FileNotFoundException e)

@@ -123,17 +123,17 @@ namespace TLB2CHM
 		#endregion
 
 		/// <summary>
-		/// The loader is shown while types are read, so each name or type change repaints the
-		/// labels at once instead of waiting for the busy thread to reach a paint message.
+		/// The loader is shown while types are read, so each name or type change repaints its
+		/// label at once instead of waiting for the busy thread to reach a paint message.
 		/// </summary>
 		private void namechange(object sender, System.EventArgs e)
 		{
-			Invalidate(true);
+			LoadName.Refresh();
 		}
 
 		private void chg(object sender, System.EventArgs e)
 		{
-			Invalidate(true);
+			LoadType.Refresh();
 		}
 	}
 }

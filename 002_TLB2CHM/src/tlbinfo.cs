@@ -156,10 +156,11 @@ namespace TLB2CHM
 				lista.Add("    {");
 				int			a;
 				// Every constant but the last ends with a comma. The last one is written after the
-				// loop, so an enum with no constants would index -1 and throw.
+				// loop, and only where there is one: an enum with no constants gets an empty body.
 				for (a=0; a<enumm.no_constants-1; a++)
 					lista.Add("        " + enumm.ar_constants[a].Name + "  = " + enumm.ar_constants[a].Value.ToString() + ",");
-				lista.Add("        " + enumm.ar_constants[a].Name + "  = " + enumm.ar_constants[a].Value.ToString());
+				if (enumm.no_constants > 0)
+					lista.Add("        " + enumm.ar_constants[a].Name + "  = " + enumm.ar_constants[a].Value.ToString());
 				lista.Add("");			
 				lista.Add("    } " + enumm.Name + ";");	
 				lista.Add("");			
@@ -241,8 +242,7 @@ namespace TLB2CHM
 							funline += " [";
 							// Each matching flag adds a keyword and a comma; the trailing comma is
 							// then cut. With Flags 0 the word none stands alone, and with only
-							// unlisted bits set the cut removes the opening bracket's space
-							// instead.
+							// unlisted bits set the brackets stay empty.
 							if (met.ar_params[c].Flags == 0)
 								funline += "none,";
 							if ((met.ar_params[c].Flags & (uint)ParamFlags.PARAMFLAG_FIN) != 0)
@@ -253,7 +253,8 @@ namespace TLB2CHM
 								funline += "out,";
 							if ((met.ar_params[c].Flags & (uint)ParamFlags.PARAMFLAG_FRETVAL) != 0)
 								funline += "retval,";
-							funline = funline.Remove(funline.Length-1, 1);
+							if (funline.EndsWith(","))
+								funline = funline.Remove(funline.Length-1, 1);
 							funline += "] " + met.ar_params[c].Type + " " + met.ar_params[c].Name + ",";
 						}
 						// The last parameter's trailing comma is replaced by a space, so two
