@@ -170,6 +170,10 @@ public class WindowTests
 		list.Items[0].Selected = true;
 		Helpers.Call(ff, "klik", list, EventArgs.Empty);
 		Assert.Same(Move(gp).node, Helpers.Get<TreeView>(gp, "Stablo").SelectedNode);
+		// A click that leaves no row selected keeps the tree's selection.
+		list.Items[0].Selected = false;
+		Helpers.Call(ff, "klik", list, EventArgs.Empty);
+		Assert.Same(Move(gp).node, Helpers.Get<TreeView>(gp, "Stablo").SelectedNode);
 		gp.Close();
 	}
 

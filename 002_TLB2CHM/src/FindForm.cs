@@ -470,9 +470,10 @@ namespace TLB2CHM
 
 		private void klik(object sender, System.EventArgs e)
 		{
-			// The list allows only one selection. A click that leaves nothing selected makes
-			// SelectedIndices[0] throw.
-			mGP.FFSel((TreeNode)Lista.Items[Lista.SelectedIndices[0]].Tag);
+			// The list allows only one selection. A click that leaves nothing selected, such as
+			// a Ctrl+click on the selected row, selects nothing in the tree.
+			if (Lista.SelectedIndices.Count>0)
+				mGP.FFSel((TreeNode)Lista.Items[Lista.SelectedIndices[0]].Tag);
 		}
 	}
 }
