@@ -143,7 +143,7 @@ namespace TLB2CHM
 			this.Lista.SmallImageList = this.ImageList;
 			this.Lista.View = System.Windows.Forms.View.Details;
 			this.Lista.Click += new System.EventHandler(this.klik);
-			this.Lista.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.clmcllkk);
+			this.Lista.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.Lista_ColumnClick);
 			// 
 			// label2
 			// 
@@ -233,7 +233,7 @@ namespace TLB2CHM
 		/// empty ps2. Comparing the first character before Substring skips most non-matching
 		/// positions cheaply.
 		/// </summary>
-		private bool ss(string ps1,string ps2)
+		private bool containsnocase(string ps1,string ps2)
 		{
 			string s1=ps1.ToLower();
 			string s2=ps2.ToLower();
@@ -279,7 +279,7 @@ namespace TLB2CHM
 				//Brojac svih tipova
 				iBrojElemenataTLB++;
 				//na interface
-				if (ss(iinfo.Name.ToLower(),ctn))
+				if (containsnocase(iinfo.Name.ToLower(),ctn))
 				{
 					BrojPronadjenih++;
 					ListViewItem LVI=Lista.Items.Add(iinfo.Name,1);
@@ -294,7 +294,7 @@ namespace TLB2CHM
 					MethodInfo minfo=iinfo.ar_methods[j];
 					//Brojac svih tipova
 					iBrojElemenataTLB++;
-					if (ss(minfo.Name.ToLower(),ctn))
+					if (containsnocase(minfo.Name.ToLower(),ctn))
 					{
 						BrojPronadjenih++;
 						// An invoke kind with no case below keeps image 0 and an empty type text.
@@ -334,7 +334,7 @@ namespace TLB2CHM
 			{
 				//brojac svih tipova
 				iBrojElemenataTLB++;
-				if (ss(tlb_info.ar_aliases[i].Name.ToLower(),ctn))
+				if (containsnocase(tlb_info.ar_aliases[i].Name.ToLower(),ctn))
 				{
 					BrojPronadjenih++;
 					ListViewItem LVI=Lista.Items.Add(tlb_info.ar_aliases[i].Name,11);
@@ -347,7 +347,7 @@ namespace TLB2CHM
 			{
 				//brojac svih tipova
 				iBrojElemenataTLB++;
-				// Classes use a prefix match, not ss, so "ap" finds "AppObj" but "obj" does not.
+				// Classes use a prefix match, not containsnocase, so "ap" finds "AppObj" but "obj" does not.
 				// Enumerations below do the same, while every other kind matches anywhere in the
 				// name.
 				if ((tlb_info.ar_classes[i].Name.ToLower()).StartsWith(ctn))
@@ -376,7 +376,7 @@ namespace TLB2CHM
 					//brojac svih tipova
 					iBrojElemenataTLB++;
 					ConstantInfo cinfo=einfo.ar_constants[j];					
-					if (ss(cinfo.Name.ToLower(),ctn))
+					if (containsnocase(cinfo.Name.ToLower(),ctn))
 					{
 						BrojPronadjenih++;
 						ListViewItem LVI=Lista.Items.Add(cinfo.Name,8);	
@@ -389,7 +389,7 @@ namespace TLB2CHM
 			{
 				//Brojac svih elemenata u tlb
 				iBrojElemenataTLB++;
-				if (ss(tlb_info.ar_modules[i].Name.ToLower(),ctn))
+				if (containsnocase(tlb_info.ar_modules[i].Name.ToLower(),ctn))
 				{
 					BrojPronadjenih++;
 					ListViewItem LVI=Lista.Items.Add(tlb_info.ar_modules[i].Name,15);	
@@ -402,7 +402,7 @@ namespace TLB2CHM
 				StructureInfo sinfo=tlb_info.ar_structures[i];
 				//brojac
 				iBrojElemenataTLB++;
-				if (ss(sinfo.Name.ToLower(),ctn))
+				if (containsnocase(sinfo.Name.ToLower(),ctn))
 				{
 					BrojPronadjenih++;
 					ListViewItem LVI=Lista.Items.Add(sinfo.Name,9);	
@@ -414,7 +414,7 @@ namespace TLB2CHM
 					//brojac svih elemenata u TLB
 					iBrojElemenataTLB++;
 					MemberInfo minfo=sinfo.ar_members[j];
-					if (ss(minfo.Name.ToLower(),ctn))
+					if (containsnocase(minfo.Name.ToLower(),ctn))
 					{
 						BrojPronadjenih++;
 						ListViewItem LVI=Lista.Items.Add(minfo.Name,10);	
@@ -428,7 +428,7 @@ namespace TLB2CHM
 				UnionInfo uinfo=tlb_info.ar_unions[i];
 				//brojac po tipovima
 				iBrojElemenataTLB++;
-				if (ss(uinfo.Name.ToLower(),ctn))
+				if (containsnocase(uinfo.Name.ToLower(),ctn))
 				{
 					BrojPronadjenih++;
 					ListViewItem LVI=Lista.Items.Add(uinfo.Name,12);	
@@ -440,7 +440,7 @@ namespace TLB2CHM
 					MemberInfo minfo=uinfo.ar_members[j];
 					//brojac svih tipova
 					iBrojElemenataTLB++;
-					if (ss(minfo.Name.ToLower(),ctn))
+					if (containsnocase(minfo.Name.ToLower(),ctn))
 					{
 						BrojPronadjenih++;
 						ListViewItem LVI=Lista.Items.Add(minfo.Name,10);	
@@ -457,7 +457,7 @@ namespace TLB2CHM
 		}
 		#endregion
 
-		private void clmcllkk(object sender, System.Windows.Forms.ColumnClickEventArgs e)
+		private void Lista_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{
 			m_sortMgr.Sort(e.Column);
 		}

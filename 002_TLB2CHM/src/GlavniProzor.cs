@@ -432,7 +432,7 @@ namespace TLB2CHM
 				MemberFlags[k].Checked = f[k];
 		}
 
-		public void parclmcllkk(object sender, System.Windows.Forms.ColumnClickEventArgs e)
+		public void ParamLista_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{
 			m_sortMgr.Sort(e.Column);
 		}

@@ -104,8 +104,8 @@ namespace TLB2CHM {
 			GP.ParamLista.MultiSelect=false;
 			// The handler is removed before it is added, so however many methods are shown in turn
 			// it stays attached once and a click sorts once.
-			GP.ParamLista.ColumnClick -= new System.Windows.Forms.ColumnClickEventHandler(GP.parclmcllkk);
-			GP.ParamLista.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(GP.parclmcllkk);
+			GP.ParamLista.ColumnClick -= new System.Windows.Forms.ColumnClickEventHandler(GP.ParamLista_ColumnClick);
+			GP.ParamLista.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(GP.ParamLista_ColumnClick);
 			// One sort type per column added above; the array length must match the two columns.
 			GP.m_sortMgr = new ListViewSortManager(GP.ParamLista,new Type[] {
 																			typeof(ListViewTextSort),

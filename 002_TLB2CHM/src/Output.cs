@@ -1282,7 +1282,7 @@ namespace TLB2CHM
 			// steps, 7 of them, and the 14 added at once before the project file, so that the last
 			// topic brings the bar to 100 and not past it.
 			num_topics += 21;
-			int num_topics_2 = 0;
+			int num_topics_done = 0;
 
 			KompajlerIzlaz.AppendText("Type Library to HTML Help conversion tool v1.0" + "\r\n");
 			KompajlerIzlaz.AppendText("Copyright (c) 2002 by Jane Example / Example Help Tools Group " + "\r\n");
@@ -1294,13 +1294,13 @@ namespace TLB2CHM
 			// The scripts and images go first, because every page refers to start.js, link.js and
 			// the gfx images by relative path.
 			WriteScriptsandGifs(HtmlPath.FullName,mGP,this);
-			num_topics_2++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+			num_topics_done++;
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 			Update();
 
 			// This advances the overall bar by 14 in one jump, taking a share of the 21 fixed
 			// steps reserved above.
-			num_topics_2+=14;
+			num_topics_done+=14;
 			KompajlerIzlaz.AppendText("Writing: Help Project File" + "\r\n");
 			// The project is named after the type library. The compiled .chm and the default
 			// window name below use the same name, so all three must stay in agreement.
@@ -1363,15 +1363,15 @@ namespace TLB2CHM
 			CurrentProgres.Update();
 			hhpproject.WriteLine("[INFOTYPES]");
 			hhpproject.Flush();hhpproject.Close();
-			num_topics_2++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+			num_topics_done++;
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 			Update();
 			
 			WriteCSS(HtmlPath.FullName + "\\tlbstyle.css",mGP,this);
 			// The overall bar is only advanced here when the form is shown.
 			if(Visible)
-			{num_topics_2++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+			{num_topics_done++;
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 			Update();}
 			
 			// The index is written with an empty keyword list, so the compiled help has an index
@@ -1391,8 +1391,8 @@ namespace TLB2CHM
 			index.WriteLine("</UL>");
 			index.WriteLine("</BODY></HTML>");
 			KompajlerIzlaz.AppendText("Writing: Index File" + "\r\n");
-			num_topics_2++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+			num_topics_done++;
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 			Update();
 			index.Flush();index.Close();
 
@@ -1415,8 +1415,8 @@ namespace TLB2CHM
 			// The outer list is left open here. Each category below nests its own UL inside it,
 			// and the outer list is closed after the web site and e-mail links at the end.
 			toc.WriteLine("<UL>");
-			num_topics_2++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+			num_topics_done++;
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 			Update();
 			CurrentProgres.Value = 10;
 			toc.WriteLine("	<LI> <OBJECT type=" + '"' + "text/sitemap" + '"' + ">");
@@ -1450,8 +1450,8 @@ namespace TLB2CHM
 								"</font></p>");
 			welcome.WriteLine("</body></html>");
 			welcome.Flush();welcome.Close();
-			num_topics_2++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+			num_topics_done++;
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 			Update();
 
 			// This list under the reference node stays open across all the category blocks below
@@ -1518,8 +1518,8 @@ namespace TLB2CHM
 			// and 1 for the category index pages.
 			mGP.TLB.writeFooter(reference,0);
 			CurrentProgres.Value = 100; Update();
-			num_topics_2++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+			num_topics_done++;
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 			Update();
 			reference.Flush();reference.Close();
 
@@ -1596,15 +1596,15 @@ namespace TLB2CHM
 						// false, a registration notice page is written at the topic's path instead
 						// of the topic page, so the TOC entry above still resolves. Depth 2
 						// matches html\interfaces\<name>.
-						if(num_topics_2 % 4==0 && !GlavniProzor.FileFilter())
+						if(num_topics_done % 4==0 && !GlavniProzor.FileFilter())
 							WritePleaseRegister(interfaceitem.FullName + "\\index.htm",2,mGP.TLB);
 						else
 							mGP.TLB.ar_interfaces[i].WriteFile(interfaceitem.FullName,mGP.TLB,this);
 						// The method entries are nested under their interface node and closed
 						// after the method loop.
 						toc.WriteLine("			<UL>");
-						num_topics_2++;
-						OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+						num_topics_done++;
+						OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 						Update();
 						for(int j=0;j<mGP.TLB.ar_interfaces[i].no_methods;j++)
 						{
@@ -1617,13 +1617,13 @@ namespace TLB2CHM
 							
 							// The same substitution applies per method, using the method page name
 							// so the TOC link still resolves.
-							if(num_topics_2 % 4==0 && !GlavniProzor.FileFilter())
+							if(num_topics_done % 4==0 && !GlavniProzor.FileFilter())
 								WritePleaseRegister(interfaceitem.FullName + "\\" + mGP.TLB.ar_interfaces[i].ar_methods[j].PageName() +
 									".htm",2,mGP.TLB);
 							else
 								mGP.TLB.ar_interfaces[i].ar_methods[j].WriteFile(interfaceitem.FullName,mGP.TLB,this);
-							num_topics_2++;
-							OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+							num_topics_done++;
+							OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 							Update();
 						}
 						toc.WriteLine("			</UL>");
@@ -1690,12 +1690,12 @@ namespace TLB2CHM
 					
 					// Structure pages live at html\structures\<name>\index.htm, two levels below
 					// html, so the notice page uses depth 2.
-					if(num_topics_2 % 4==0 && !GlavniProzor.FileFilter())
+					if(num_topics_done % 4==0 && !GlavniProzor.FileFilter())
 						WritePleaseRegister(structureitem.FullName + "\\index.htm",2,mGP.TLB);
 					else
 						mGP.TLB.ar_structures[i].WriteFile(structureitem.FullName,mGP.TLB,this);
-					num_topics_2++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+					num_topics_done++;
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -1757,12 +1757,12 @@ namespace TLB2CHM
 					toc.WriteLine("				</OBJECT>");
 					
 					// Enum pages use the same two-level layout as structures.
-					if(num_topics_2 % 4==0 && !GlavniProzor.FileFilter())
+					if(num_topics_done % 4==0 && !GlavniProzor.FileFilter())
 						WritePleaseRegister(enumitem.FullName + "\\index.htm",2,mGP.TLB);
 					else
 						mGP.TLB.ar_enums[i].WriteFile(enumitem.FullName,mGP.TLB,this);
-					num_topics_2++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+					num_topics_done++;
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -1826,12 +1826,12 @@ namespace TLB2CHM
 					// The notice page goes into the union's own folder. The regular writer is
 					// given the html folder instead, so it decides for itself where the union page
 					// goes.
-					if(num_topics_2 % 4==0 && !GlavniProzor.FileFilter())
+					if(num_topics_done % 4==0 && !GlavniProzor.FileFilter())
 						WritePleaseRegister(unionitem.FullName + "\\index.htm",2,mGP.TLB);
 					else
 						mGP.TLB.ar_unions[i].WriteFile(HtmlPath.FullName,mGP.TLB,this);
-					num_topics_2++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+					num_topics_done++;
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -1894,12 +1894,12 @@ namespace TLB2CHM
 					toc.WriteLine("				<param name=" + '"' + "Local" + '"' + " value=" + '"' + "html\\aliases\\" + mGP.TLB.ar_aliases[i].Name + ".htm" + '"' + ">");
 					toc.WriteLine("				</OBJECT>");
 					
-					if(num_topics_2 % 4==0 && !GlavniProzor.FileFilter())
+					if(num_topics_done % 4==0 && !GlavniProzor.FileFilter())
 						WritePleaseRegister(aliases.FullName + "\\" + mGP.TLB.ar_aliases[i].Name + ".htm",1,mGP.TLB);
 					else
 						mGP.TLB.ar_aliases[i].WriteFile(aliases.FullName,mGP.TLB,this);
-					num_topics_2++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_2 / (float)num_topics));
+					num_topics_done++;
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -2032,7 +2032,7 @@ namespace TLB2CHM
 						// The counter is reused to move the current bar once per nonblank compiler
 						// line, with the topic estimate as the denominator; a compiler that prints
 						// more lines than that keeps the bar at 100.
-						num_topics_2 = 0;
+						num_topics_done = 0;
 						
 						// The loop ends when the compiler closes its output, so the lines it wrote
 						// just before it ended are shown too.
@@ -2046,8 +2046,8 @@ namespace TLB2CHM
 							{
 								if(Visible)
 								{
-									num_topics_2++;
-									CurrentProgres.Value = Math.Min(100, (int)(100.0f * ((float)num_topics_2 / (float)num_topics)));
+									num_topics_done++;
+									CurrentProgres.Value = Math.Min(100, (int)(100.0f * ((float)num_topics_done / (float)num_topics)));
 									Update();
 								}
 								KompajlerIzlaz.AppendText(s + "\r\n");

@@ -437,7 +437,7 @@ namespace TLB2CHM
     /// Case-insensitive substring test; an empty pattern always matches, and a pattern longer than
     /// s1 never does.
     /// </summary>
-    private bool ss(string ps1,string ps2)
+    private bool containsnocase(string ps1,string ps2)
     {
       string s1=ps1.ToLower();
       string s2=ps2.ToLower();
@@ -462,10 +462,10 @@ namespace TLB2CHM
       for (int i=0;i<Count;i++)
       {
         bool n=false,p=false,v=false,g=false;
-        if (Name=="" || ss(rinf[i].Name,Name)) n=true;
-        if (Path=="" || ss(rinf[i].Path,Path)) p=true;
-        if (version=="" || ss(rinf[i].Version,version)) v=true;
-        if (guid=="" || ss(rinf[i].GUID,guid)) g=true;
+        if (Name=="" || containsnocase(rinf[i].Name,Name)) n=true;
+        if (Path=="" || containsnocase(rinf[i].Path,Path)) p=true;
+        if (version=="" || containsnocase(rinf[i].Version,version)) v=true;
+        if (guid=="" || containsnocase(rinf[i].GUID,guid)) g=true;
         // c counts every entry, so Total always equals Count, not the number shown.
         c++;
         if (n && p && v && g)

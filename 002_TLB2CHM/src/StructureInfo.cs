@@ -236,12 +236,12 @@ namespace TLB2CHM
         o.CurrentProgres.Value = 80;
         o.Update();
       }
-      Info address;
-      AliasInfo address1;
-      StructureInfo address2;
-      UnionInfo address3;
-      EnumInfo address4;
-      InterfaceInfo address5;
+      Info found;
+      AliasInfo ali;
+      StructureInfo str;
+      UnionInfo uni;
+      EnumInfo ec;
+      InterfaceInfo ii;
       // See Also is produced only when an Output window is given and its checkbox is ticked. With
       // o null, this section is always skipped.
       if (o != null && o.mGP.SeeAlsoCheck.Checked)
@@ -252,13 +252,13 @@ namespace TLB2CHM
           // Lookup order is kinds 3, 5, 4, 16, 7, and the first match wins. Kind 4 is the code
           // gettype returns here, and each kind maps to the case of the same number below. A
           // member type that matches none of the kinds gets no link.
-          address = TLB.FindType(ar_members[i].Type, 3);
-          address = (address == null ? TLB.FindType(ar_members[i].Type, 5) : address);
-          address = (address == null ? TLB.FindType(ar_members[i].Type, 4) : address);
-          address = (address == null ? TLB.FindType(ar_members[i].Type, 16) : address);
-          address = (address == null ? TLB.FindType(ar_members[i].Type, 7) : address);
+          found = TLB.FindType(ar_members[i].Type, 3);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, 5) : found);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, 4) : found);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, 16) : found);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, 7) : found);
 
-          if (address != null)
+          if (found != null)
           {
             // The post-increment makes this true only for the first linked member, so the See Also
             // heading is written once. After the increment, seealso == 1 marks the first link,
@@ -268,27 +268,27 @@ namespace TLB2CHM
               sw.WriteLine("<H4 class=\"dtH4\">See Also</H4>");
               sw.Write("<P>");
             }
-            switch (address.gettype())
+            switch (found.gettype())
             {
               case 3:
-                address5 = (InterfaceInfo)address;
-                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../interfaces/" + address5.Name + "/index.htm\"><B>" + address5.Name + " interface</B></A>");
+                ii = (InterfaceInfo)found;
+                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../interfaces/" + ii.Name + "/index.htm\"><B>" + ii.Name + " interface</B></A>");
                 break;
               case 5:
-                address1 = (AliasInfo)address;
-                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../aliases/" + address1.Name + ".htm\"><B>" + address1.Name + "</B></A>");
+                ali = (AliasInfo)found;
+                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../aliases/" + ali.Name + ".htm\"><B>" + ali.Name + "</B></A>");
                 break;
               case 4:
-                address2 = (StructureInfo)address;
-                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../structures/" + address2.Name + "/index.htm\"><B>" + address2.Name + "</B></A>");
+                str = (StructureInfo)found;
+                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../structures/" + str.Name + "/index.htm\"><B>" + str.Name + "</B></A>");
                 break;
               case 16:
-                address3 = (UnionInfo)address;
-                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../unions/" + address3.Name + "/index.htm\"><B>" + address3.Name + "</B></A>");
+                uni = (UnionInfo)found;
+                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../unions/" + uni.Name + "/index.htm\"><B>" + uni.Name + "</B></A>");
                 break;
               case 7:
-                address4 = (EnumInfo)address;
-                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../enums/" + address4.Name + "/index.htm\"><B>" + address4.Name + "</B></A>");
+                ec = (EnumInfo)found;
+                sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../enums/" + ec.Name + "/index.htm\"><B>" + ec.Name + "</B></A>");
                 break;
             }
           }

@@ -68,7 +68,7 @@ namespace TLB2CHM
 			this.LoadType.Size = new System.Drawing.Size(225, 20);
 			this.LoadType.TabIndex = 3;
 			this.LoadType.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.LoadType.TextChanged += new System.EventHandler(this.chg);
+			this.LoadType.TextChanged += new System.EventHandler(this.typechange);
 			// 
 			// LoadName
 			// 
@@ -131,7 +131,7 @@ namespace TLB2CHM
 			LoadName.Refresh();
 		}
 
-		private void chg(object sender, System.EventArgs e)
+		private void typechange(object sender, System.EventArgs e)
 		{
 			LoadType.Refresh();
 		}
