@@ -42,8 +42,7 @@ namespace TLB2CHM
 		}
 		override public StringCollection toIDL()
 		{
-			StringCollection tmp = new StringCollection();
-			return tmp;
+			return new StringCollection();
 		}
 		/// <summary>
 		/// Grows the array by one on every call and copies the old members, so adding n members

@@ -116,8 +116,7 @@ namespace TLB2CHM
 		}
 		override public StringCollection toIDL()
 		{
-			StringCollection tmp = new StringCollection();
-			return tmp;
+			return new StringCollection();
 		}
 	}
 }

@@ -53,8 +53,7 @@ namespace TLB2CHM
 		}
 		override public StringCollection toIDL()
 		{
-			StringCollection tmp = new StringCollection();
-			return tmp;
+			return new StringCollection();
 		}
 		/// <summary>
 		/// Unlike an alias, a coclass shows its help string, help context and help file, and also

@@ -24,8 +24,7 @@ namespace TLB2CHM
 		/// </summary>
 		public ConstantInfo()
 		{
-			string tmp = "";
-			Name = Type = tmp;
+			Name = Type = "";
 		}
 
 		override public int gettype()
@@ -34,8 +33,7 @@ namespace TLB2CHM
 		}
 		override public StringCollection toIDL()
 		{
-			StringCollection tmp = new StringCollection();
-			return tmp;
+			return new StringCollection();
 		}
 		/// <summary>
 		/// Unlike the other kinds, this leaves ViewHelpContext as it was and shows the second

@@ -22,8 +22,7 @@ namespace TLB2CHM
 		}
 		override public StringCollection toIDL()
 		{
-			StringCollection tmp = new StringCollection();
-			return tmp;
+			return new StringCollection();
 		}
 		/// <summary>
 		/// Disables every text box and help box and hides both attribute panels, so selecting it

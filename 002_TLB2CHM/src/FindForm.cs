@@ -350,7 +350,7 @@ namespace TLB2CHM
 				// Classes use a prefix match, not containsnocase, so "ap" finds "AppObj" but "obj" does not.
 				// Enumerations below do the same, while every other kind matches anywhere in the
 				// name.
-				if ((tlb_info.ar_classes[i].Name.ToLower()).StartsWith(ctn))
+				if (tlb_info.ar_classes[i].Name.ToLower().StartsWith(ctn))
 				{
 					BrojPronadjenih++;
 					ListViewItem LVI=Lista.Items.Add(tlb_info.ar_classes[i].Name,13);

@@ -54,8 +54,7 @@ namespace TLB2CHM
 
 		override public StringCollection toIDL()
 		{
-			StringCollection tmp = new StringCollection();
-			return tmp;
+			return new StringCollection();
 		}
 
 		override public int setupdialog(GlavniProzor GP)

@@ -55,9 +55,7 @@ namespace TLB2CHM
 		/// </summary>
 		public override StringCollection toIDL()
 		{
-			StringCollection	lista = new StringCollection();
-
-			return lista;
+			return new StringCollection();
 		}
 
 		/// <summary>

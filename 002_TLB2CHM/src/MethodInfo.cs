@@ -51,8 +51,7 @@ namespace TLB2CHM {
 		public override int gettype(){ return 19;}
 
 		public override System.Collections.Specialized.StringCollection toIDL(){
-			StringCollection sc=new StringCollection();
-			return sc;
+			return new StringCollection();
 		}
 
 		public override int setupdialog(GlavniProzor GP){
@@ -224,11 +223,11 @@ namespace TLB2CHM {
 					for (int i=0;i<no_params;i++){
 						// Flag 8 marks the retval parameter. In the Visual Basic form it is left
 						// out of the argument list and becomes the "As" return type instead.
-						if (((ar_params[i]).Flags&8)==0){
-							f.Write("    "+(ar_params[i]).Name);
-							for (int j=0;j<maxlen2-(ar_params[i]).Name.Length;j++) f.Write(" ");
-							f.WriteLine("As "+Output.toVB((ar_params[i]).Type));
-						} else retval="As "+Output.toVB((ar_params[i]).Type);
+						if ((ar_params[i].Flags&8)==0){
+							f.Write("    "+ar_params[i].Name);
+							for (int j=0;j<maxlen2-ar_params[i].Name.Length;j++) f.Write(" ");
+							f.WriteLine("As "+Output.toVB(ar_params[i].Type));
+						} else retval="As "+Output.toVB(ar_params[i].Type);
 					}
 					if (no_params>0)f.WriteLine("");
 					f.Write(") ");
@@ -249,20 +248,20 @@ namespace TLB2CHM {
 				f.WriteLine("<H4 class=" +'"'+"dtH4"+'"'+">Parameters</H4>");
 				f.WriteLine("<DL>");
 				for (int i=0;i<no_params;i++){
-					f.WriteLine("	<DT><I>"+(ar_params[i]).Name+"</I></DT>");
+					f.WriteLine("	<DT><I>"+ar_params[i].Name+"</I></DT>");
 					f.Write("<DD>");
 					string temp=" [";
 					// Flags 0 gives "[none]". Otherwise each set bit adds a name, e.g. Flags 3
 					// gives " [in,out] ". The trailing comma is then removed; with none of these
 					// bits set, such as an optional parameter's, the brackets stay empty.
-					if ((ar_params[i].Flags)==0)temp+="none,";
-					if (((ar_params[i].Flags)&1)!=0)temp+="in,";
-					if (((ar_params[i].Flags)&4)!=0)temp+="lcid,";
-					if (((ar_params[i].Flags)&2)!=0)temp+="out,";
-					if (((ar_params[i].Flags)&8)!=0)temp+="retval,";
+					if (ar_params[i].Flags==0)temp+="none,";
+					if ((ar_params[i].Flags&1)!=0)temp+="in,";
+					if ((ar_params[i].Flags&4)!=0)temp+="lcid,";
+					if ((ar_params[i].Flags&2)!=0)temp+="out,";
+					if ((ar_params[i].Flags&8)!=0)temp+="retval,";
 					if (temp.EndsWith(","))temp=temp.Remove(temp.Length-1,1);
 					temp+="] ";
-					f.WriteLine(temp+(ar_params[i]).Desc+"</DD>");
+					f.WriteLine(temp+ar_params[i].Desc+"</DD>");
 				}
 				f.WriteLine("</DL>");
 			}

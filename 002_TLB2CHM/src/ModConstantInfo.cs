@@ -28,8 +28,7 @@ namespace TLB2CHM {
 		public override int gettype(){ return 17;}
 
 		public override System.Collections.Specialized.StringCollection toIDL(){
-			StringCollection sc=new StringCollection();
-			return sc;
+			return new StringCollection();
 		}
 		
 		public override int setupdialog(GlavniProzor GP){

@@ -26,8 +26,7 @@ namespace TLB2CHM {
 		public override int gettype(){ return 8;}
 
 		public override System.Collections.Specialized.StringCollection toIDL(){
-			StringCollection sc=new StringCollection();
-			return sc;
+			return new StringCollection();
 		}
 		
 		public ModuleInfo(){

@@ -567,7 +567,7 @@ namespace TLB2CHM
 				if(o!=null)
 					o.KompajlerIzlaz.AppendText("Writing: " + gifs[i] + "\r\n");
 				if(o!=null)
-					o.CurrentProgres.Value = (int)(100.0f * ((float)i / (float)gifs.Length));
+					o.CurrentProgres.Value = (int)(100.0f * ((float)i / gifs.Length));
 				if(o!=null)
 					o.CurrentTask.Text = "Writing images : " + gifs[i];
 				if(o!=null)
@@ -1295,7 +1295,7 @@ namespace TLB2CHM
 			// the gfx images by relative path.
 			WriteScriptsandGifs(HtmlPath.FullName,mGP,this);
 			num_topics_done++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 			Update();
 
 			// This advances the overall bar by 14 in one jump, taking a share of the 21 fixed
@@ -1364,14 +1364,14 @@ namespace TLB2CHM
 			hhpproject.WriteLine("[INFOTYPES]");
 			hhpproject.Flush();hhpproject.Close();
 			num_topics_done++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 			Update();
 			
 			WriteCSS(HtmlPath.FullName + "\\tlbstyle.css",mGP,this);
 			// The overall bar is only advanced here when the form is shown.
 			if(Visible)
 			{num_topics_done++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 			Update();}
 			
 			// The index is written with an empty keyword list, so the compiled help has an index
@@ -1392,7 +1392,7 @@ namespace TLB2CHM
 			index.WriteLine("</BODY></HTML>");
 			KompajlerIzlaz.AppendText("Writing: Index File" + "\r\n");
 			num_topics_done++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 			Update();
 			index.Flush();index.Close();
 
@@ -1416,7 +1416,7 @@ namespace TLB2CHM
 			// and the outer list is closed after the web site and e-mail links at the end.
 			toc.WriteLine("<UL>");
 			num_topics_done++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 			Update();
 			CurrentProgres.Value = 10;
 			toc.WriteLine("	<LI> <OBJECT type=" + '"' + "text/sitemap" + '"' + ">");
@@ -1451,7 +1451,7 @@ namespace TLB2CHM
 			welcome.WriteLine("</body></html>");
 			welcome.Flush();welcome.Close();
 			num_topics_done++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 			Update();
 
 			// This list under the reference node stays open across all the category blocks below
@@ -1519,7 +1519,7 @@ namespace TLB2CHM
 			mGP.TLB.writeFooter(reference,0);
 			CurrentProgres.Value = 100; Update();
 			num_topics_done++;
-			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+			OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 			Update();
 			reference.Flush();reference.Close();
 
@@ -1604,7 +1604,7 @@ namespace TLB2CHM
 						// after the method loop.
 						toc.WriteLine("			<UL>");
 						num_topics_done++;
-						OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+						OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 						Update();
 						for(int j=0;j<mGP.TLB.ar_interfaces[i].no_methods;j++)
 						{
@@ -1623,7 +1623,7 @@ namespace TLB2CHM
 							else
 								mGP.TLB.ar_interfaces[i].ar_methods[j].WriteFile(interfaceitem.FullName,mGP.TLB,this);
 							num_topics_done++;
-							OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+							OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 							Update();
 						}
 						toc.WriteLine("			</UL>");
@@ -1695,7 +1695,7 @@ namespace TLB2CHM
 					else
 						mGP.TLB.ar_structures[i].WriteFile(structureitem.FullName,mGP.TLB,this);
 					num_topics_done++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -1762,7 +1762,7 @@ namespace TLB2CHM
 					else
 						mGP.TLB.ar_enums[i].WriteFile(enumitem.FullName,mGP.TLB,this);
 					num_topics_done++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -1831,7 +1831,7 @@ namespace TLB2CHM
 					else
 						mGP.TLB.ar_unions[i].WriteFile(HtmlPath.FullName,mGP.TLB,this);
 					num_topics_done++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -1899,7 +1899,7 @@ namespace TLB2CHM
 					else
 						mGP.TLB.ar_aliases[i].WriteFile(aliases.FullName,mGP.TLB,this);
 					num_topics_done++;
-					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / (float)num_topics));
+					OverallProgres.Value = (int)(100.0f * ((float)num_topics_done / num_topics));
 					Update();
 				}
 				toc.WriteLine("			</UL>");
@@ -2008,9 +2008,8 @@ namespace TLB2CHM
 					// The .hhp path is wrapped in quotes, because it may contain spaces. The
 					// executable path is passed plain: the process start quotes it itself where
 					// needed, and a quoted file name cannot be started on Mono.
-					String arrgh = HHWexe;
 					System.Diagnostics.ProcessStartInfo procsi = new System.Diagnostics.ProcessStartInfo(
-						 arrgh,
+						 HHWexe,
 						 "\"" + DestinationDirectory.FullName + "\\" + mGP.TLB.Name + ".hhp\"");
 					// The path is kept with its quotes for ViewOutput_Click. It is only set when
 					// compilation is attempted, and the View Output button is enabled only after
@@ -2047,7 +2046,7 @@ namespace TLB2CHM
 								if(Visible)
 								{
 									num_topics_done++;
-									CurrentProgres.Value = Math.Min(100, (int)(100.0f * ((float)num_topics_done / (float)num_topics)));
+									CurrentProgres.Value = Math.Min(100, (int)(100.0f * ((float)num_topics_done / num_topics)));
 									Update();
 								}
 								KompajlerIzlaz.AppendText(s + "\r\n");

@@ -30,8 +30,7 @@ namespace TLB2CHM
     /// </summary>
     public override StringCollection toIDL()
     {
-      StringCollection sc=new StringCollection();
-      return sc;
+      return new StringCollection();
     }
     /// <summary>
     /// Disables all four text boxes and five help boxes and hides the attribute panels.

@@ -381,7 +381,7 @@ namespace TLB2CHM
     {
       if (List.SelectedItems.Count==1)
       {
-        mGP.LoadFromPath((List.Items[List.SelectedIndices[0]].SubItems[2].Text));
+        mGP.LoadFromPath(List.Items[List.SelectedIndices[0]].SubItems[2].Text);
       } 
       else
       {
@@ -426,7 +426,7 @@ namespace TLB2CHM
     {
       if (List.SelectedItems.Count==1)
       {
-        mGP.LoadFromPath((List.Items[List.SelectedIndices[0]].SubItems[2].Text));
+        mGP.LoadFromPath(List.Items[List.SelectedIndices[0]].SubItems[2].Text);
       } 
       else
       {

@@ -31,8 +31,7 @@ namespace TLB2CHM
     }
     public override StringCollection toIDL()
     {
-      StringCollection tmp = new StringCollection();
-      return tmp;
+      return new StringCollection();
     }
 
     public void AddMember(MemberInfo mi)

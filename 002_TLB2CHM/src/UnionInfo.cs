@@ -77,9 +77,7 @@ namespace TLB2CHM
         /// </summary>
         public override StringCollection toIDL()
         {
-            StringCollection sc=new StringCollection();
-
-            return sc;
+            return new StringCollection();
         }
 
         /// <summary>

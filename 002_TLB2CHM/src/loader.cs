@@ -40,7 +40,8 @@ namespace TLB2CHM
 			if( disposing )
 			{
 				if( components != null )
-					components.Dispose();	    }	
+					components.Dispose();
+			}
 			// The base form is disposed whether or not disposing is true; only the designer
 			// container is limited to the disposing path.
 			base.Dispose( disposing );	
