@@ -38,7 +38,7 @@ namespace TLB2CHM
 		}
 		override public int gettype()
 		{
-			return 5;
+			return (int)Info.types.alias;
 		}
 		override public StringCollection toIDL()
 		{

@@ -68,7 +68,7 @@ namespace TLB2CHM
 		{
 			// This value must stay distinct from the gettype result of every other Info subclass,
 			// because it identifies the instance as an enum.
-			return 7;
+			return (int)Info.types.enums;
 		}
 
 		public void AddConstant(ConstantInfo i)

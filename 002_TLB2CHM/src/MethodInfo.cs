@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Specialized;
 using System.IO;
+using LIB2USRLib;
 
 
 namespace TLB2CHM {
@@ -221,9 +222,10 @@ namespace TLB2CHM {
 					}
 					maxlen2++;
 					for (int i=0;i<no_params;i++){
-						// Flag 8 marks the retval parameter. In the Visual Basic form it is left
-						// out of the argument list and becomes the "As" return type instead.
-						if ((ar_params[i].Flags&8)==0){
+						// The retval flag marks the parameter that holds the return value. In the
+						// Visual Basic form it is left out of the argument list and becomes the "As"
+						// return type instead.
+						if ((ar_params[i].Flags&(uint)ParamFlags.PARAMFLAG_FRETVAL)==0){
 							f.Write("    "+ar_params[i].Name);
 							for (int j=0;j<maxlen2-ar_params[i].Name.Length;j++) f.Write(" ");
 							f.WriteLine("As "+Output.toVB(ar_params[i].Type));
@@ -255,10 +257,10 @@ namespace TLB2CHM {
 					// gives " [in,out] ". The trailing comma is then removed; with none of these
 					// bits set, such as an optional parameter's, the brackets stay empty.
 					if (ar_params[i].Flags==0)temp+="none,";
-					if ((ar_params[i].Flags&1)!=0)temp+="in,";
-					if ((ar_params[i].Flags&4)!=0)temp+="lcid,";
-					if ((ar_params[i].Flags&2)!=0)temp+="out,";
-					if ((ar_params[i].Flags&8)!=0)temp+="retval,";
+					if ((ar_params[i].Flags&(uint)ParamFlags.PARAMFLAG_FIN)!=0)temp+="in,";
+					if ((ar_params[i].Flags&(uint)ParamFlags.PARAMFLAG_FLCID)!=0)temp+="lcid,";
+					if ((ar_params[i].Flags&(uint)ParamFlags.PARAMFLAG_FOUT)!=0)temp+="out,";
+					if ((ar_params[i].Flags&(uint)ParamFlags.PARAMFLAG_FRETVAL)!=0)temp+="retval,";
 					if (temp.EndsWith(","))temp=temp.Remove(temp.Length-1,1);
 					temp+="] ";
 					f.WriteLine(temp+ar_params[i].Desc+"</DD>");
@@ -294,30 +296,30 @@ namespace TLB2CHM {
 					// The lookup order decides which link wins when a type name matches several
 					// kinds. Each kind code matches the value the target class returns from
 					// gettype(), which the switch below relies on.
-					a=TLB.FindType(ar_params[i].Type,3);
-					if (a==null) a=TLB.FindType(ar_params[i].Type,5);
-					if (a==null) a=TLB.FindType(ar_params[i].Type,4);
-					if (a==null) a=TLB.FindType(ar_params[i].Type,16);
-					if (a==null) a=TLB.FindType(ar_params[i].Type,7);
+					a=TLB.FindType(ar_params[i].Type,(int)Info.types.interf);
+					if (a==null) a=TLB.FindType(ar_params[i].Type,(int)Info.types.alias);
+					if (a==null) a=TLB.FindType(ar_params[i].Type,(int)Info.types.structure);
+					if (a==null) a=TLB.FindType(ar_params[i].Type,(int)Info.types.union);
+					if (a==null) a=TLB.FindType(ar_params[i].Type,(int)Info.types.enums);
 					if (a!=null){
 						switch (a.gettype()){
-							case 5:
+							case (int)Info.types.alias:
 									AliasInfo ai=(AliasInfo)a;
 									f.Write(" | <A HREF=\"../../aliases/"+ai.Name+".htm\"><B>"+ai.Name+"</B></A>");
 								break;
-							case 4:
+							case (int)Info.types.structure:
 									StructureInfo si=(StructureInfo)a;
 									f.Write(" | <A HREF=\"../../structures/"+si.Name+"/index.htm\"><B>"+si.Name+"</B></A>");
 								break;
-							case 16:
+							case (int)Info.types.union:
 								UnionInfo ui=(UnionInfo)a;
 								f.Write(" | <A HREF=\"../../unions/"+ui.Name+"/index.htm\"><B>"+ui.Name+"</B></A>");
 								break;
-							case 7:
+							case (int)Info.types.enums:
 									EnumInfo ei=(EnumInfo)a;
 									f.Write(" | <A HREF=\"../../enums/"+ei.Name+"/index.htm\"><B>"+ei.Name+"</B></A>");
 								break;
-							case 3:
+							case (int)Info.types.interf:
 									InterfaceInfo inf=(InterfaceInfo)a;
 									f.Write(" | <A HREF=\"../../interfaces/"+inf.Name+"/index.htm\"><B>"+inf.Name+" interface</B></A>");
 								break;

@@ -49,8 +49,8 @@ namespace TLB2CHM
 
     public override int gettype()
     {
-      // Type code 4 is the kind that FindType and the See Also switch use for structures.
-      return 4;
+      // The kind that FindType and the See Also switch use for structures.
+      return (int)Info.types.structure;
     }
     public override int setupdialog(GlavniProzor GP)
     {
@@ -248,14 +248,14 @@ namespace TLB2CHM
         int seealso = 0;
         for (int i = 0; i < no_members; i++)
         {
-          // Lookup order is kinds 3, 5, 4, 16, 7, and the first match wins. Kind 4 is the code
-          // gettype returns here, and each kind maps to the case of the same number below. A
-          // member type that matches none of the kinds gets no link.
-          found = TLB.FindType(ar_members[i].Type, 3);
-          found = (found == null ? TLB.FindType(ar_members[i].Type, 5) : found);
-          found = (found == null ? TLB.FindType(ar_members[i].Type, 4) : found);
-          found = (found == null ? TLB.FindType(ar_members[i].Type, 16) : found);
-          found = (found == null ? TLB.FindType(ar_members[i].Type, 7) : found);
+          // Lookup order is interface, alias, structure, union, enum, and the first match wins.
+          // Each kind is the code its class's gettype returns, and maps to the case of the same
+          // kind below. A member type that matches none of the kinds gets no link.
+          found = TLB.FindType(ar_members[i].Type, (int)Info.types.interf);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, (int)Info.types.alias) : found);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, (int)Info.types.structure) : found);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, (int)Info.types.union) : found);
+          found = (found == null ? TLB.FindType(ar_members[i].Type, (int)Info.types.enums) : found);
 
           if (found != null)
           {
@@ -269,23 +269,23 @@ namespace TLB2CHM
             }
             switch (found.gettype())
             {
-              case 3:
+              case (int)Info.types.interf:
                 ii = (InterfaceInfo)found;
                 sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../interfaces/" + ii.Name + "/index.htm\"><B>" + ii.Name + " interface</B></A>");
                 break;
-              case 5:
+              case (int)Info.types.alias:
                 ali = (AliasInfo)found;
                 sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../aliases/" + ali.Name + ".htm\"><B>" + ali.Name + "</B></A>");
                 break;
-              case 4:
+              case (int)Info.types.structure:
                 str = (StructureInfo)found;
                 sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../structures/" + str.Name + "/index.htm\"><B>" + str.Name + "</B></A>");
                 break;
-              case 16:
+              case (int)Info.types.union:
                 uni = (UnionInfo)found;
                 sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../unions/" + uni.Name + "/index.htm\"><B>" + uni.Name + "</B></A>");
                 break;
-              case 7:
+              case (int)Info.types.enums:
                 ec = (EnumInfo)found;
                 sw.Write((seealso == 1 ? "" : " | ") + "<A HREF=\"../../enums/" + ec.Name + "/index.htm\"><B>" + ec.Name + "</B></A>");
                 break;

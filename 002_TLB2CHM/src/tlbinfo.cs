@@ -521,7 +521,7 @@ namespace TLB2CHM
 				// Methods and parameters are searched only inside baseitf interfaces.
 				if (ar_interfaces[i].baseitf)
 				{
-					if ((type == 3) || (type == 0))
+					if ((type == (int)types.interf) || (type == 0))
 						if (ar_interfaces[i].Name.CompareTo(typename) == 0 || (ar_interfaces[i].Name + "*").CompareTo(typename) == 0)
 							return ar_interfaces[i];
 		
@@ -543,7 +543,7 @@ namespace TLB2CHM
 
 			for (int i=0; i<no_enums; i++)
 			{
-				if ((type == 7) || (type == 0))
+				if ((type == (int)types.enums) || (type == 0))
 					if (ar_enums[i].Name.CompareTo(typename) == 0 || (ar_enums[i].Name + "*").CompareTo(typename) == 0)
 						return ar_enums[i];
 	
@@ -557,7 +557,7 @@ namespace TLB2CHM
 
 			for (int i=0; i<no_structures; i++)
 			{
-				if ((type == 4) || (type == 0))
+				if ((type == (int)types.structure) || (type == 0))
 					if (ar_structures[i].Name.CompareTo(typename) == 0 || (ar_structures[i].Name + "*").CompareTo(typename) == 0)
 						return ar_structures[i];
 
@@ -571,16 +571,16 @@ namespace TLB2CHM
 			
 			for (int i=0; i<no_aliases; i++)
 			{
-				if ((type == 5) || (type == 0))
+				if ((type == (int)types.alias) || (type == 0))
 					if (ar_aliases[i].Name.CompareTo(typename) == 0 || (ar_aliases[i].Name + "*").CompareTo(typename) == 0)
 						return ar_aliases[i];
 			}
 
 			for (int i=0; i<no_unions; i++)
 			{
-				// Unions answer to code 16, the code UnionInfo.gettype returns, and their members to
-				// code 2, the code of MemberInfo.
-				if ((type == 16) || (type == 0))
+				// Unions answer to the union code, the one UnionInfo.gettype returns, and their
+				// members to code 2, the code of MemberInfo.
+				if ((type == (int)types.union) || (type == 0))
 					if (ar_unions[i].Name.CompareTo(typename) == 0 || (ar_unions[i].Name + "*").CompareTo(typename) == 0)
 						return ar_unions[i];
 
