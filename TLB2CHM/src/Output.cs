@@ -239,39 +239,39 @@ namespace TLB2CHM
 			
 			// The keys are only used to pick a case in the switch below. Any new key must also get
 			// a matching case there, or it falls through to the default and comes back unchanged.
-			Hashtable setter = new Hashtable ( 65,0.5f );
-			setter.Add("BOOL", 0);
-			setter.Add("bool", 1);
-			setter.Add("UBYTE",2);
-			setter.Add("BYTE", 3);
-			setter.Add("byte", 4);
-			setter.Add("ubyte",5);
-			setter.Add("uchar",6);
-			setter.Add("sbyte",7);
-			setter.Add("schar",8);
-			setter.Add("SBYTE",9);
-			setter.Add("char", 10);
-			setter.Add("VARIANT",11);
-			setter.Add("DWORD",12);
-			setter.Add("long",13);
-			setter.Add("ulong",14);
-			setter.Add("LONG", 15);
-			setter.Add("ULONG",16);
-			setter.Add("SLONG",17);
-			setter.Add("UINT", 18);
-			setter.Add("INT", 19);
-			setter.Add("SINT",20);
-			setter.Add("UWORD",21);
-			setter.Add("SWORD",22);
-			setter.Add("WORD",23);
-			setter.Add("short", 24);
-			setter.Add("ushort",25);
-			setter.Add("sshort",26);
-			setter.Add("void",27);
-			setter.Add("VOID",28);
-			setter.Add("float",29);
-			setter.Add("double",30);
-			setter.Add("BSTR",31);
+			Hashtable typecodes = new Hashtable ( 65,0.5f );
+			typecodes.Add("BOOL", 0);
+			typecodes.Add("bool", 1);
+			typecodes.Add("UBYTE",2);
+			typecodes.Add("BYTE", 3);
+			typecodes.Add("byte", 4);
+			typecodes.Add("ubyte",5);
+			typecodes.Add("uchar",6);
+			typecodes.Add("sbyte",7);
+			typecodes.Add("schar",8);
+			typecodes.Add("SBYTE",9);
+			typecodes.Add("char", 10);
+			typecodes.Add("VARIANT",11);
+			typecodes.Add("DWORD",12);
+			typecodes.Add("long",13);
+			typecodes.Add("ulong",14);
+			typecodes.Add("LONG", 15);
+			typecodes.Add("ULONG",16);
+			typecodes.Add("SLONG",17);
+			typecodes.Add("UINT", 18);
+			typecodes.Add("INT", 19);
+			typecodes.Add("SINT",20);
+			typecodes.Add("UWORD",21);
+			typecodes.Add("SWORD",22);
+			typecodes.Add("WORD",23);
+			typecodes.Add("short", 24);
+			typecodes.Add("ushort",25);
+			typecodes.Add("sshort",26);
+			typecodes.Add("void",27);
+			typecodes.Add("VOID",28);
+			typecodes.Add("float",29);
+			typecodes.Add("double",30);
+			typecodes.Add("BSTR",31);
 			
 			// Up to two trailing '*' are removed, so "BSTR*" and "BSTR**" both map to "String",
 			// and "IUnknown**" comes back as "IUnknown". The argument must be non-empty. An empty
@@ -284,7 +284,7 @@ namespace TLB2CHM
 
 			// When the key is not in the table, the Hashtable indexer returns null instead of
 			// throwing, so this is the path taken by interface and user-defined type names.
-			object index = setter[type];
+			object index = typecodes[type];
 			if(index == null)
 				return type;
 
